@@ -48,8 +48,8 @@ public class AnimateOnEnableDisable : MonoBehaviour {
     private delegate AnimationState AnimationMethod(string animationName, QueueMode queueMode);
 
     /// <summary>
-    /// The first name always starts at once, stopping others; the rest are queued only in sequence
-    /// mode and are skipped otherwise.
+    /// The first name always starts at once; the rest wait in turn in sequence mode and start at
+    /// once too otherwise.
     /// </summary>
     private void PlayArray(string[] animSequence, AnimationMethod animMethod)
     {
@@ -58,13 +58,10 @@ public class AnimateOnEnableDisable : MonoBehaviour {
             animMethod(animSequence[0], QueueMode.PlayNow);
         }
 
-        if (animationSequence)
+        for (int i = 1; i < animSequence.Length; i++)
         {
-            for (int i = 1; i < animSequence.Length; i++)
-            {
-                // Each queued clip waits for those before it to finish.
-                animMethod(animSequence[i], QueueMode.CompleteOthers);
-            }
+            // In sequence mode each queued clip waits for those before it to finish.
+            animMethod(animSequence[i], animationSequence ? QueueMode.CompleteOthers : QueueMode.PlayNow);
         }
     }
     

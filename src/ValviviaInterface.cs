@@ -42,9 +42,8 @@ public class ValviviaInterface : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// The flag and the objects are swapped: showWheelOne true shows wheelTwoObject.
-		wheelOneObject.SetActiveRecursively (!showWheelOne);
-		wheelTwoObject.SetActiveRecursively (showWheelOne);
+		wheelOneObject.SetActiveRecursively (showWheelOne);
+		wheelTwoObject.SetActiveRecursively (!showWheelOne);
 					
 		float sizeLimit = Mathf.Min (Screen.width, Screen.height); 
 		// Scales the layout to a 768-pixel short side; a 1536 by 2048 screen gives scale 2.
