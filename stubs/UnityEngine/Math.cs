@@ -150,10 +150,14 @@ namespace UnityEngine
             return Euler(new Vector3(pitch, MathF.Atan2(forward.x, forward.z), 0) * (180 / MathF.PI));
         }
 
+        public static float Dot(Quaternion a, Quaternion b)
+        {
+            return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+        }
+
         public static float Angle(Quaternion a, Quaternion b)
         {
-            float dot = MathF.Abs(a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w);
-            return MathF.Acos(MathF.Min(dot, 1)) * 2 * (180 / MathF.PI);
+            return MathF.Acos(MathF.Min(MathF.Abs(Dot(a, b)), 1)) * 2 * (180 / MathF.PI);
         }
 
         // Turns by at most maxDegreesDelta, returning the target once within it.
@@ -165,7 +169,7 @@ namespace UnityEngine
                 return to;
             }
             float t = maxDegreesDelta / angle;
-            float sign = from.x * to.x + from.y * to.y + from.z * to.z + from.w * to.w < 0 ? -1 : 1;
+            float sign = Dot(from, to) < 0 ? -1 : 1;
             float theta = angle * (MathF.PI / 360);
             float wFrom = MathF.Sin((1 - t) * theta) / MathF.Sin(theta), wTo = sign * MathF.Sin(t * theta) / MathF.Sin(theta);
             return new Quaternion(from.x * wFrom + to.x * wTo, from.y * wFrom + to.y * wTo,
