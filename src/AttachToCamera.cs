@@ -31,6 +31,7 @@ public class AttachToCamera : MonoBehaviour {
     public string NameOfCamera;
     private GameObject TargetCamera;
     private GameObject InitalParent;
+    private bool InitialStored;
     private Vector3 InitialPos;
     private Vector3 InitialRot;
     private Vector3 InitialScale;
@@ -68,11 +69,12 @@ public class AttachToCamera : MonoBehaviour {
         {
             TargetCamera = GameObject.Find(NameOfCamera);    //Find and assign it
         }
-        else if (InitalParent == null && ObjToAttach != null)        			//first time store the original parent location
+        else if (!InitialStored && ObjToAttach != null)        			//first time store the original parent location
         {
         	Debug.Log("InitialParent is null");
-            // The object must already have a parent here, or this fails.
-            InitalParent = ObjToAttach.transform.parent.gameObject; 
+            // An object at the root of the scene has no parent; it goes back to the root.
+            InitialStored = true;
+            InitalParent = ObjToAttach.transform.parent != null ? ObjToAttach.transform.parent.gameObject : null; 
             InitialPos = ObjToAttach.transform.localPosition;
             Debug.Log("Initial Position " + InitialPos);
             InitialRot = ObjToAttach.transform.localEulerAngles;
@@ -113,10 +115,10 @@ public class AttachToCamera : MonoBehaviour {
             Debug.Log("ObjToAttach is null");
         }
         // Restores parent and local pose only if a placement was stored.
-        if (InitalParent != null && ObjToAttach != null)  //Reparent
+        if (InitialStored && ObjToAttach != null)  //Reparent
         {
             Debug.Log("Reparent Object");
-            ObjToAttach.transform.parent = InitalParent.transform;
+            ObjToAttach.transform.parent = InitalParent != null ? InitalParent.transform : null;
             ObjToAttach.transform.localPosition = InitialPos;
             ObjToAttach.transform.localEulerAngles = InitialRot;
             ObjToAttach.transform.localScale = InitialScale;

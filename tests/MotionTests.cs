@@ -124,6 +124,15 @@ public class MotionTests : SceneTest
             a.ObjWithAnimation = logo;
             a.animationName = "pop";
         });
+        // An object at the root of the scene is attached too.
+        GameObject badge = new GameObject("Badge");
+        badge.transform.position = new Vector3(4, 0, 0);
+        GameObject badgeAttacher = new GameObject("BadgeAttacher");
+        badgeAttacher.AddComponent<AttachToCamera>(a =>
+        {
+            a.ObjToAttach = badge;
+            a.NameOfCamera = "ARCamera";
+        });
         for (int frame = 0; frame < 3; frame++)
         {
             Engine.Frame(Frame);
@@ -131,9 +140,13 @@ public class MotionTests : SceneTest
         Assert.Same(camera.transform, logo.transform.parent);
         Assert.Equal("(0.0, 0.0, -8.0)", logo.transform.position.ToString());
         Assert.True(logo.animation.IsPlaying("pop"));
+        Assert.Same(camera.transform, badge.transform.parent);
 
         attacher.active = false;
         Assert.Same(target.transform, logo.transform.parent);
         Assert.Equal("(6.0, 2.0, 3.0)", logo.transform.position.ToString());
+        badgeAttacher.active = false;
+        Assert.Null(badge.transform.parent);
+        Assert.Equal("(4.0, 0.0, 0.0)", badge.transform.position.ToString());
     }
 }
