@@ -39,9 +39,8 @@ public class ARCharacterController : MonoBehaviour
                 // rate.
                 transform.rotation = Quaternion.RotateTowards(transform.rotation, moveRotation, rotationSpeed);
 
-                // Euler angles are compared per axis, so a pair such as 359.95 and 0.02 counts as
-                // not arrived even though the turn is done.
-                if (Vector3Comp(transform.rotation.eulerAngles, moveRotation.eulerAngles, rotationMarginOfError))
+                // The angle left is compared, so headings either side of 0/360 degrees still match.
+                if (Quaternion.Angle(transform.rotation, moveRotation) <= rotationMarginOfError)
                 {
                     moving = true;
                     rotating = false;
@@ -63,7 +62,7 @@ public class ARCharacterController : MonoBehaviour
 	}
 
     // Compares two Vector3s using an error margin.
-    // Used for arrival and rotational arrival
+    // Used for arrival
     private bool Vector3Comp(Vector3 a, Vector3 b, float epsilon)
     {
         // Each axis must lie within epsilon of the other vector; with epsilon 0.1, (1, 0, 0) and
