@@ -42,8 +42,8 @@ ARCharacterController controller = character.AddComponent<ARCharacterController>
 {
     c.idleAnimationName = "idle";
     c.moveAnimationName = "walk";
-    c.movementSpeed = 0.25f;
-    c.rotationSpeed = 15;
+    c.movementSpeed = 2.5f;
+    c.rotationSpeed = 150;
 });
 GameObject target = Thing("ARTarget", null, new Vector3(0, 0, -4), new Vector3(8, 0.1f, 6), true);
 target.AddComponent<ARCharacterControllerRaycastPlane>(p => p.characterController = controller);

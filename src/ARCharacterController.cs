@@ -35,9 +35,8 @@ public class ARCharacterController : MonoBehaviour
         {
             if (rotating)
             {
-                // The turn is capped at rotationSpeed degrees per frame, so it depends on frame
-                // rate.
-                transform.rotation = Quaternion.RotateTowards(transform.rotation, moveRotation, rotationSpeed);
+                // The turn is capped at rotationSpeed degrees per second.
+                transform.rotation = Quaternion.RotateTowards(transform.rotation, moveRotation, rotationSpeed * Time.deltaTime);
 
                 // The angle left is compared, so headings either side of 0/360 degrees still match.
                 if (Quaternion.Angle(transform.rotation, moveRotation) <= rotationMarginOfError)
@@ -49,8 +48,8 @@ public class ARCharacterController : MonoBehaviour
 
             if (moving)
             {
-                // The step is capped at movementSpeed units per frame, not per second.
-                transform.position = Vector3.MoveTowards(transform.position, movePosition, movementSpeed);
+                // The step is capped at movementSpeed units per second.
+                transform.position = Vector3.MoveTowards(transform.position, movePosition, movementSpeed * Time.deltaTime);
 
                 if (Vector3Comp(transform.position, movePosition, movementMarginOfError))
                 {

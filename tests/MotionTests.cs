@@ -24,8 +24,8 @@ public class MotionTests : SceneTest
         {
             c.idleAnimationName = "idle";
             c.moveAnimationName = "walk";
-            c.movementSpeed = 0.5f;
-            c.rotationSpeed = 10;
+            c.movementSpeed = 5;
+            c.rotationSpeed = 100;
         });
         GameObject plane = Box("Plane", null, new Vector3(0, 0, 0), new Vector3(6, 0.1f, 6));
         plane.AddComponent<ARCharacterControllerRaycastPlane>(p => p.characterController = controller);

@@ -9,8 +9,8 @@ using System.Linq;
 
 @brief
     Stand-in for the Unity engine (not the engine itself): the host side
-    that holds the scene and plays its frames, with the engine's log,
-    browser call and coroutine wait. One frame calls Start once before a
+    that holds the scene and plays its frames, with the engine's frame time,
+    log, browser call and coroutine wait. One frame calls Start once before a
     behaviour's first Update, then Update on behaviours of active objects,
     resumes the coroutines that are due, advances the animations and calls
     OnGUI. There is no browser here: Application.OpenURL prints and keeps
@@ -46,6 +46,7 @@ namespace UnityEngine
         public static void Frame(float deltaTime, params Touch[] touches)
         {
             Input.touches = touches;
+            Time.deltaTime = deltaTime;
             MonoBehaviour[] behaviours = Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>().ToArray();
             foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started))
             {
@@ -84,6 +85,11 @@ namespace UnityEngine
                 coroutines.Add(coroutine);
             }
         }
+    }
+
+    public static class Time
+    {
+        public static float deltaTime;
     }
 
     public class WaitForSeconds
