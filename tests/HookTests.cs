@@ -6,8 +6,8 @@ using Xunit;
     HookTests.cs
 
 @brief
-    Jobs 7 and 8: animation hooks on objects and by name, called by message
-    as an animation event calls them.
+    Animation hooks on objects and by name, called by message as an
+    animation event calls them.
 
 ==============================================================================*/
 public class HookTests : SceneTest

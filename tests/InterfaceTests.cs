@@ -6,8 +6,7 @@ using Xunit;
     InterfaceTests.cs
 
 @brief
-    Jobs 6 and 11: animations on enable and disable, and the on-screen
-    interface.
+    Animations on enable and disable, and the on-screen interface.
 
 ==============================================================================*/
 public class InterfaceTests : SceneTest

@@ -6,8 +6,7 @@ using Xunit;
     MotionTests.cs
 
 @brief
-    Jobs 1, 5, 9 and 10: tap to move, face by name, tap to pause and resume,
-    attach to camera.
+    Tap to move, face by name, tap to pause and resume, attach to camera.
 
 ==============================================================================*/
 public class MotionTests : SceneTest

@@ -7,8 +7,8 @@ using Xunit;
     VideoTests.cs
 
 @brief
-    Jobs 2, 3 and 4: AR video by key, AR video that waits for its file, and
-    the video buttons.
+    AR video by key, AR video that waits for its file, and the video
+    buttons.
 
 ==============================================================================*/
 public class VideoTests : SceneTest
